@@ -282,9 +282,9 @@ public class MultiPlay_Logic : Photon.MonoBehaviour {
 			RuntimeDataManager.worldData.SaveRuntimeData();
 			RuntimeDataManager.UpdateUserData(false,true,false,true,false,false,false,false);
 
-			if(System.IO.File.Exists(Config.RuntimeData_PersistentPath + "combatFieldSaveData.bytes"))
+			if(System.IO.File.Exists(Config.RuntimeData_PersistentPath + "combatFieldSaveData.txt"))
 			{
-				System.IO.File.Delete(Config.RuntimeData_PersistentPath + "combatFieldSaveData.bytes");
+				System.IO.File.Delete(Config.RuntimeData_PersistentPath + "combatFieldSaveData.txt");
 			}
 		}
 		

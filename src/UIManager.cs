@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using UnityEngine.UI;
 
 /// <summary>
@@ -347,7 +346,7 @@ public class UIManager : MonoBehaviour
         ShowUI_CombatField();
         // A normal field hides the wave display and shows the potion button. Every other field
         // type hides the potion and mission objects and starts the first wave after a delay.
-        if (RuntimeDataManager.combatFieldData.combatFieldType == EnumDefine.ENUM_CombatFieldType.NormalCombatField)
+        if (RuntimeDataManager.combatFieldData.combatFieldType == EnumDefine.ENUM_CombatFieldType.E_ElevatorRoom)
         {
             combatfieldPanel.wavePanel.gameObject.SetActive(false);
             combatfieldPanel.inputPanel.hpBottleGameobject.gameObject.SetActive(true);

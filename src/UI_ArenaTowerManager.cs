@@ -66,7 +66,7 @@ public class UI_ArenaTowerManager : MonoBehaviour
         startBTNGO.gameObject.SetActive(RuntimeDataManager.arenaTowerData.curTicket > 0);
 
 
-        if (RuntimeDataManager.worldData.curDifficuty == EInfoType.Difficulty.Normal)
+        if (RuntimeDataManager.worldData.curDifficuty == EnumDefine.ENUM_Difficuty.Normal)
         {
             // maxLayer is shown one higher, so a stored 0 displays as layer 1.
             topLayerText.text = (RuntimeDataManager.arenaTowerData.maxLayer + 1).ToString();

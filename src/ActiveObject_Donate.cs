@@ -1,0 +1,3 @@
+public class ActiveObject_Donate : ActiveObject_Base
+{
+}

@@ -1,0 +1,3 @@
+public class ActiveObject_Transporter : ActiveObject_Base
+{
+}

@@ -1,0 +1,10 @@
+public class LootItem : Photon.MonoBehaviour
+{
+    public StaticData_LootItem itemData;
+
+    [PunRPC]
+    public void Dispose()
+    {
+        Destroy(gameObject);
+    }
+}

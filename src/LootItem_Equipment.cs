@@ -1,0 +1,5 @@
+public class LootItem_Equipment : LootItem
+{
+    public string enchant;
+    public float lastSkillTime;
+}

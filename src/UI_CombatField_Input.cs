@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UI_CombatField_Input : MonoBehaviour
+{
+    public GameObject hpBottleGameobject;
+}
