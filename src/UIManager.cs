@@ -527,9 +527,6 @@ public class UIManager : MonoBehaviour
         equipUpgradepanel.OpenEquipUpgradePanel();
     }
 
-    /// <summary>
-    /// Unlike the other switchers, the monster library panel is left in its current state here.
-    /// </summary>
     public void ShowUI_AdLoading(ActiveObject_Base activeObj)
     {
         hotUpdatePanel.gameObject.SetActive(false);
@@ -548,6 +545,7 @@ public class UIManager : MonoBehaviour
         wheelLotteryPanel.gameObject.SetActive(false);
         showBossPanel.gameObject.SetActive(false);
         adConfirmPanel.gameObject.SetActive(false);
+        monsterLibPanel.gameObject.SetActive(false);
         passiveUpgradePanel.gameObject.SetActive(false);
         rentPetPanel.gameObject.SetActive(false);
         donatePanel.gameObject.SetActive(false);
