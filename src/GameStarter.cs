@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
@@ -102,13 +103,20 @@ public class GameStarter : MonoBehaviour
     }
 
     /// <summary>
-    /// Drops the old zone and builds the new one (with the treasure zone behind its other exits),
-    /// puts the player at its start and tells the master this player has loaded.
+    /// Shows the loading screen; on the next frame drops the old zone and builds the new one (with
+    /// the treasure zone behind its other exits), puts the player at its start and tells the
+    /// master this player has loaded.
     /// </summary>
     public void LoadNewZone(string zonePath, string treasurePath)
     {
         UIManager.instance.ShowUI_Loading();
         PlayerInput.DisableInput();
+        StartCoroutine(DoLoadNewZone(zonePath, treasurePath));
+    }
+
+    IEnumerator DoLoadNewZone(string zonePath, string treasurePath)
+    {
+        yield return null;
         CombatFieldInfo fieldInfo = CombatFieldInfo.instance;
         foreach (Transform oldZone in fieldInfo.transform)
         {

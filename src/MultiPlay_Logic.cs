@@ -40,6 +40,7 @@ public class MultiPlay_Logic : Photon.MonoBehaviour {
 		{
 			GameStarter.instance.OnAllPlayerLoadedLevel();
 			leaveZoneDic.Clear();
+			loadedCount = 0;
 		}
 		#endregion
 		
