@@ -24,6 +24,21 @@ public abstract class GameTest
         Scene.Build(isTestMode);
     }
 
+    protected static CombatRole_Player Player { get { return CombatFieldInfo.instance.mainPlayer; } }
+    protected static CombatField_Zone Zone { get { return CombatFieldInfo.instance.curZone; } }
+
+    protected static void StartRun()
+    {
+        Start();
+        Scene.Rpc("MultiPlay_Logic", "OnStartMultiPlay");
+        Scene.Run(Scene.FRAME);
+    }
+
+    protected static T[] Spawned<T>()
+    {
+        return Array.ConvertAll(Array.FindAll(EngineLoop.rootObjects, go => go.GetComponent<T>() != null), go => go.GetComponent<T>());
+    }
+
     protected static string Screen()
     {
         return Scene.Screen();

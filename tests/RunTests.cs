@@ -5,16 +5,6 @@ using Xunit;
 
 public class RunTests : GameTest
 {
-    static CombatRole_Player Player { get { return CombatFieldInfo.instance.mainPlayer; } }
-    static CombatField_Zone Zone { get { return CombatFieldInfo.instance.curZone; } }
-
-    static void StartRun()
-    {
-        Start();
-        Scene.Rpc("MultiPlay_Logic", "OnStartMultiPlay");
-        Scene.Run(Scene.FRAME);
-    }
-
     static void WalkTo(CombatField_ZoneItem_Leave leave)
     {
         Player.transform.position = leave.transform.position;
