@@ -14,7 +14,7 @@ public static class Scene
     static readonly Type[] rootTypes = { typeof(LogCather), typeof(TimeManager), typeof(BGMManager), typeof(VungleInit), typeof(UIManager), typeof(MultiPlay_Logic), typeof(CombatFieldInfo), typeof(GameStarter) };
 
     // Saved hidden in the scene: the overlays and the parts their panels show when needed.
-    static readonly string[] hiddenPaths = { "UIManager/purchasePanel", "UIManager/testPlayRewardPanel", "UIManager/uploadSaveDataPanel", "UIManager/itemCraft_Craft_Panel", "UIManager/promotionPackPanel", "UIManager/purchaseRecordPanel", "UIManager/titleNotificationPanel", "UIManager/logShowPanel", "UIManager/combatfieldPanel/victoryPanel" };
+    static readonly string[] hiddenPaths = { "UIManager/purchasePanel", "UIManager/testPlayRewardPanel", "UIManager/uploadSaveDataPanel", "UIManager/itemCraft_Craft_Panel", "UIManager/promotionPackPanel", "UIManager/purchaseRecordPanel", "UIManager/titleNotificationPanel", "UIManager/logShowPanel", "UIManager/combatfieldPanel/victoryPanel", "UIManager/arenaTowerPanel/disconnectHintGO" };
 
     public const float FRAME = 0.1f;
 

@@ -32,7 +32,7 @@ public class UI_AdActiveObject_Confirm : MonoBehaviour
         // the ad starts, so the timeout then stops.
         if (loadingRoot.activeInHierarchy && curLoadingDelay > 0)
         {
-            curLoadingDelay -= Time.deltaTime;
+            curLoadingDelay -= Time.unscaledDeltaTime;
             if (curLoadingDelay < 0)
             {
                 OnVundleAdFinished(false);
