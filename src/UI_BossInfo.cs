@@ -38,6 +38,7 @@ public class UI_BossInfo : MonoBehaviour
         {
             ownerRole.roleAttr.Event_OnHPChanged -= UpdateHPBar;
             ownerRole.roleAttr.Event_OnHPCountChanged -= UpdateHPCount;
+            ownerRole.Event_OnDie -= OnRoleDie;
             ownerRole = null;
         }
     }
@@ -59,7 +60,6 @@ public class UI_BossInfo : MonoBehaviour
 
     void OnRoleDie(CombatRole role, Vector2 hitDir)
     {
-        // Event_OnDie is unhooked here, as Dispose only removes the HP handlers.
         role.Event_OnDie -= OnRoleDie;
         Dispose();
 
