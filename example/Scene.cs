@@ -167,7 +167,7 @@ public static class Scene
         Text text = go.GetComponent<Text>();
         InputField input = go.GetComponent<InputField>();
         Image image = go.GetComponent<Image>();
-        if (text != null) sb.Append(": ").Append(text.text.Replace("\n", " | "));
+        if (text != null) sb.Append(": ").Append((text.text ?? string.Empty).Replace("\n", " | "));
         if (input != null) sb.Append(": [").Append(input.text).Append(']');
         if (image != null) sb.Append(" ").Append(image.color);
         sb.AppendLine();
