@@ -154,7 +154,7 @@ namespace UnityEngine
             foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
                 bool isGameObject = f.FieldType == typeof(GameObject);
-                if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.GetValue(owner) != null || (!isGameObject && !typeof(Component).IsAssignableFrom(f.FieldType)))
+                if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.GetValue(owner) != null || (!isGameObject && !typeof(Component).IsAssignableFrom(f.FieldType)))
                 {
                     continue;
                 }
