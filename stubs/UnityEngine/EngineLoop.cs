@@ -44,30 +44,26 @@ namespace UnityEngine
                     Send(mb, "Start");
                 }
             }
-            foreach (string message in new[] { "Update", "Coroutines", "LateUpdate" })
-            {
-                foreach (MonoBehaviour mb in live)
-                {
-                    if (!mb.isActiveAndEnabled || mb.destroyed)
-                    {
-                        continue;
-                    }
-                    if (message == "Coroutines")
-                    {
-                        mb.RunCoroutines();
-                    }
-                    else
-                    {
-                        Send(mb, message);
-                    }
-                }
-            }
+            ForEachRunning(live, mb => Send(mb, "Update"));
+            ForEachRunning(live, mb => mb.RunCoroutines());
+            ForEachRunning(live, mb => Send(mb, "LateUpdate"));
             foreach (KeyValuePair<Object, float> due in destroyLater.ToArray())
             {
                 if (due.Value <= clock)
                 {
                     destroyLater.Remove(due);
                     Object.Destroy(due.Key);
+                }
+            }
+        }
+
+        static void ForEachRunning(List<MonoBehaviour> live, Action<MonoBehaviour> step)
+        {
+            foreach (MonoBehaviour mb in live)
+            {
+                if (mb.isActiveAndEnabled && !mb.destroyed)
+                {
+                    step(mb);
                 }
             }
         }
