@@ -137,6 +137,7 @@ public static class Scene
         if (type == typeof(Vector2)) return new Vector2(float.Parse(xyz[0], inv), float.Parse(xyz[1], inv));
         if (type == typeof(Vector3)) return new Vector3(float.Parse(xyz[0], inv), float.Parse(xyz[1], inv), float.Parse(xyz[2], inv));
         if (type == typeof(GameObject)) return Find(arg);
+        if (type == typeof(WWW)) return new WWW(arg);
         if (typeof(Component).IsAssignableFrom(type)) return Find(arg).GetComponent(type);
         if (type == typeof(Action)) return (Action)(() => Console.WriteLine("callback"));
         if (type == typeof(Action<bool>)) return (Action<bool>)(ok => Console.WriteLine("callback " + ok));

@@ -138,6 +138,7 @@ public class GameStarter : MonoBehaviour
         if (fieldInfo.mainPlayer == null)
         {
             fieldInfo.mainPlayer = PhotonNetwork.Instantiate("Role/Player", Vector3.zero, Quaternion.identity, 0).GetComponent<CombatRole_Player>();
+            fieldInfo.mainPlayer.equipManager.weaponData = System.Array.Find(StaticDataManager.lootItemLib.lootItemList, l => l.itemType == EnumDefine.ENUM_ItemType.E_EquipWPN);
         }
         fieldInfo.mainPlayer.transform.position = zone.GetStartPos();
 

@@ -112,11 +112,11 @@ public class RunTests : GameTest
         GameStarter.instance.RestartGame(true, true);
         Scene.Run(Scene.FRAME);
         Assert.True(File.Exists(RuntimeDataManager.combatFieldData.FilePath()));
-        Player.equipManager.weaponData = StaticDataManager.lootItemLib.GetLootItemById(2002);
         GameStarter.instance.levelList.Add(998001);
         GameStarter.instance.curlevelIdx = 2;
         MultiPlay_Logic.instance.OnLoadNewLevel();
         Assert.True(RuntimeDataManager.worldData.isFinished);
+        Assert.Equal(new[] { 201 }, RuntimeDataManager.achievementData.unlockedAchievementList);
         Assert.False(File.Exists(RuntimeDataManager.combatFieldData.FilePath()));
     }
 

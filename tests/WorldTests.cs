@@ -26,12 +26,12 @@ public class WorldTests : GameTest
     public void SingleItemIsAppliedAndRemoved()
     {
         StartRun();
-        Scene.Rpc("MultiPlay_Logic", "SpawnSingleItem", "false", "false", "0", "2001", "5,5", "false");
+        Scene.Rpc("MultiPlay_Logic", "SpawnSingleItem", "false", "false", "0", "2002", "5,5", "false");
         ActiveObject_SingleItem item = Spawned<ActiveObject_SingleItem>()[0];
         Assert.True(item.isInited);
-        Assert.Equal(2001, item.itemData.itemId);
+        Assert.Equal(2002, item.itemData.itemId);
         Scene.Rpc("MultiPlay_Logic", "OnActiveSingleItem", ViewOf(Player), ViewOf(item), "0");
-        Assert.Equal(2001, Player.equipManager.weaponData.itemId);
+        Assert.Equal(2002, Player.equipManager.weaponData.itemId);
         Assert.Empty(Spawned<ActiveObject_SingleItem>());
     }
 
