@@ -111,8 +111,9 @@ public class LormeRoSaveLoadUtils
 										RuntimeDataManager.worldData.SetCurSoul(curSoul, true);
 									break;
 									case "unlockequiptype":
-										EnumDefine.ENUM_EquipType equipType = (EnumDefine.ENUM_EquipType)System.Enum.Parse(typeof(EnumDefine.ENUM_EquipType), resultStrParams[1]);
-										RuntimeDataManager.equipData.UnlockEquipType(equipType);
+										EnumDefine.ENUM_EquipType equipType;
+										if(System.Enum.TryParse(resultStrParams[1], out equipType))
+											RuntimeDataManager.equipData.UnlockEquipType(equipType);
 									break;
 									case "unlockequipid":
 										int equipId = Fun.GetInt(resultStrParams[1]);
@@ -132,7 +133,7 @@ public class LormeRoSaveLoadUtils
 									break;
 									case "item":
 										int itemId =Fun.GetInt(resultStrParams[1]);
-										int itemCount = Fun.GetInt(resultStrParams[2]);
+										int itemCount = resultStrParams.Length > 2 ? Fun.GetInt(resultStrParams[2]) : 1;
 										StaticData_LootItem itemData = StaticDataManager.lootItemLib.GetLootItemById(itemId);
 										if(itemData.itemType == EnumDefine.ENUM_ItemType.E_Resource)
 										{

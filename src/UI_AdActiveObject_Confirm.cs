@@ -145,6 +145,7 @@ public class UI_AdActiveObject_Confirm : MonoBehaviour
         // A huge price means any later pay attempt without a fresh Init fails the soul check.
         soulPrice = 9999999;
         resultCallback = null;
+        Vungle.onAdStartedEvent -= HideLoadingAD;
     }
 
 

@@ -60,6 +60,7 @@ public class UI_ArenaTowerManager : MonoBehaviour
         else
         {
             nextTicketCooldownTextPanel.gameObject.SetActive(false);
+            disconnectHintGO.gameObject.SetActive(false);
         }
 
         // The start button is hidden at zero tickets so a run cannot begin without one.

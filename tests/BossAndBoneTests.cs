@@ -115,6 +115,19 @@ public class BossAndBoneTests : GameTest
     }
 
     [Fact]
+    public void SkeletonAtSceneRootIsFollowed()
+    {
+        Transform child = Follower("hand", true).transform;
+        BoneFollowerFix other = new GameObject("Other").AddComponent<BoneFollowerFix>();
+        other.skeletonRenderer = skeleton;
+        other.boneName = "hand";
+        skeleton.transform.SetParent(null);
+        Scene.Run(Scene.FRAME);
+        Near(30, child.localRotation.eulerAngles.z);
+        Near(30, other.transform.rotation.eulerAngles.z);
+    }
+
+    [Fact]
     public void MissingBoneFallsBackToRootAndFlagsOffKeepRotationAndScale()
     {
         BoneFollowerFix follower = Follower("tail", true);

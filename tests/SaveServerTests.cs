@@ -89,7 +89,7 @@ public class SaveServerTests : GameTest
         SubmitGiftCode("PET4");
         SubmitGiftCode("ACHIEVE");
         SubmitGiftCode("ITEM");
-        SubmitGiftCode("ITEM");
+        SubmitGiftCode("ITEM1");
         SubmitGiftCode("HAIR");
         RuntimeDataManager.LoadAllData();
         Assert.Equal(100, RuntimeDataManager.worldData.curMainPlayerSoul);
@@ -98,7 +98,7 @@ public class SaveServerTests : GameTest
         Assert.Contains(3, RuntimeDataManager.passiveData.unlockedPassiveList);
         Assert.Contains(4, RuntimeDataManager.petData.unlockedPetList);
         Assert.Contains(101, RuntimeDataManager.achievementData.unlockedAchievementList);
-        Assert.Equal(new[] { new Vec2(5001, 6) }, RuntimeDataManager.resouceItemData.resourceList);
+        Assert.Equal(new[] { new Vec2(5001, 4) }, RuntimeDataManager.resouceItemData.resourceList);
         Assert.True(RuntimeDataManager.worldData.isHairUnlocked);
     }
 

@@ -97,8 +97,7 @@ namespace Spine.Unity
                 {
                     var localRotation = cachedTransform.localRotation.eulerAngles;
                     // A negative X scale on the skeleton's parent is matched by a 180° Y turn.
-                    // Needs skeletonTransform to have a parent.
-                    localRotation.y = (skeletonTransform.parent.localScale.x < 0) ? 180 : 0;
+                    localRotation.y = (skeletonTransform.parent != null && skeletonTransform.parent.localScale.x < 0) ? 180 : 0;
                     cachedTransform.localRotation = Quaternion.Euler(localRotation.x, localRotation.y, bone.WorldRotationX * bonefilpBOSS);
                 }
             }
@@ -111,7 +110,7 @@ namespace Spine.Unity
                 if (isFollowRotation)
                 {
                     var localRotation = skeletonTransform.rotation.eulerAngles;
-                    localRotation.y = (skeletonTransform.parent.localScale.x < 0) ? 180 : 0;
+                    localRotation.y = (skeletonTransform.parent != null && skeletonTransform.parent.localScale.x < 0) ? 180 : 0;
                     cachedTransform.rotation = Quaternion.Euler(localRotation.x, localRotation.y,
                                                                 skeletonTransform.rotation.eulerAngles.z + bone.WorldRotationX * bonefilpBOSS);
                 }
