@@ -35,7 +35,7 @@ public class UI_AdActiveObject_Confirm : MonoBehaviour
             curLoadingDelay -= Time.unscaledDeltaTime;
             if (curLoadingDelay < 0)
             {
-                OnVundleAdFinished(false);
+                OnVungleAdFinished(false);
 
             }
         }
@@ -60,10 +60,10 @@ public class UI_AdActiveObject_Confirm : MonoBehaviour
     //-------回调
     public void ONBTNCallback_WatchAD()
     {
-        VungleInit.DisplayAd(OnVundleAdFinished);
+        VungleInit.DisplayAd(OnVungleAdFinished);
 
         PlayerInput.DisableInput();
-        // Input and time stay frozen until OnVundleAdFinished restores them, whether the ad
+        // Input and time stay frozen until OnVungleAdFinished restores them, whether the ad
         // finishes, fails or times out.
         TimeManager.SetTimeScale(0);
 
@@ -83,7 +83,7 @@ public class UI_AdActiveObject_Confirm : MonoBehaviour
         if (isEnough)
         {
             // Sent to all clients so every copy of the player deducts the same soul.
-            activePlayer.photonView.photonView.RPC("AdjustSoulNetwork", PhotonTargets.All, -soulPrice);
+            activePlayer.photonView.RPC("AdjustSoulNetwork", PhotonTargets.All, -soulPrice);
         }
 
 
@@ -97,7 +97,7 @@ public class UI_AdActiveObject_Confirm : MonoBehaviour
         if (!isEnough)
         {
             UIManager.instance.combatfieldPanel.bubbleConversationManager.AddBubbleForRole(
-                (CombatRole)activePlayer,
+                activePlayer,
                 StaticDataManager.languageLib.GetLanaguage("uiText_System_NotEnoughSoul"),
                 500,
                 2f);
@@ -109,7 +109,7 @@ public class UI_AdActiveObject_Confirm : MonoBehaviour
 
     public void ONBTNCallback_Close()
     {
-        OnVundleAdFinished(false);
+        OnVungleAdFinished(false);
 
          SoundCue.PlayPrefabAndDestroy("SFX/SFX_UI_General_Close");
 
@@ -120,7 +120,7 @@ public class UI_AdActiveObject_Confirm : MonoBehaviour
     /// Also used for close and timeout with false, so it must restore input, time scale and music
     /// in every case.
     /// </summary>
-    public void OnVundleAdFinished(bool isWatched)
+    public void OnVungleAdFinished(bool isWatched)
     {
         Debug.Log("OnVungleAdFinshed :: " + isWatched);
         PlayerInput.EnableInput();
