@@ -86,7 +86,7 @@ namespace Spine.Unity
             var skeleton = skeletonRenderer.skeleton;
             // One flipped axis mirrors the bone angle, so it is negated; both flipped cancel out.
             // flipX only gives -1; flipX and flipY give 1.
-            float bonefilpBOSS = (skeleton.flipX ^ skeleton.flipY) ? -1 : 1;
+            float boneFlip = (skeleton.flipX ^ skeleton.flipY) ? -1 : 1;
 
             // A direct child of the skeleton can take bone coordinates as local ones; otherwise
             // they are converted to world space.
@@ -98,7 +98,7 @@ namespace Spine.Unity
                     var localRotation = cachedTransform.localRotation.eulerAngles;
                     // A negative X scale on the skeleton's parent is matched by a 180° Y turn.
                     localRotation.y = (skeletonTransform.parent != null && skeletonTransform.parent.localScale.x < 0) ? 180 : 0;
-                    cachedTransform.localRotation = Quaternion.Euler(localRotation.x, localRotation.y, bone.WorldRotationX * bonefilpBOSS);
+                    cachedTransform.localRotation = Quaternion.Euler(localRotation.x, localRotation.y, bone.WorldRotationX * boneFlip);
                 }
             }
             else
@@ -112,7 +112,7 @@ namespace Spine.Unity
                     var localRotation = skeletonTransform.rotation.eulerAngles;
                     localRotation.y = (skeletonTransform.parent != null && skeletonTransform.parent.localScale.x < 0) ? 180 : 0;
                     cachedTransform.rotation = Quaternion.Euler(localRotation.x, localRotation.y,
-                                                                skeletonTransform.rotation.eulerAngles.z + bone.WorldRotationX * bonefilpBOSS);
+                                                                skeletonTransform.rotation.eulerAngles.z + bone.WorldRotationX * boneFlip);
                 }
             }
 
