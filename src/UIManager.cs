@@ -164,8 +164,7 @@ public class UIManager : MonoBehaviour
         textFramePanel.gameObject.SetActive(false);
         arenaTowerPanel.gameObject.SetActive(false);
 
-        // Both branches give false, so the log panel is always hidden here whatever isTest holds.
-        logPanel.gameObject.SetActive(hotUpdatePanel.isTest ? false : false);
+        logPanel.gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -281,7 +280,7 @@ public class UIManager : MonoBehaviour
         arenaTowerPanel.gameObject.SetActive(false);
         // The log button is only visible when the hot update panel was started in test mode. The
         // title, loading and pause screens follow this rule, and all other screens hide it.
-        logPanel.gameObject.SetActive(hotUpdatePanel.isTest ? true : false);
+        logPanel.gameObject.SetActive(hotUpdatePanel.isTest);
 
         titlePanel.InitTitlePanel();
 
@@ -332,7 +331,7 @@ public class UIManager : MonoBehaviour
         achievementPanel.gameObject.SetActive(false);
         textFramePanel.gameObject.SetActive(false);
         arenaTowerPanel.gameObject.SetActive(false);
-        logPanel.gameObject.SetActive(hotUpdatePanel.isTest ? true : false);
+        logPanel.gameObject.SetActive(hotUpdatePanel.isTest);
         loadingPanel.InitLoading();
     }
 
@@ -440,7 +439,7 @@ public class UIManager : MonoBehaviour
         passiveUpgradePanel.gameObject.SetActive(false);
         rentPetPanel.gameObject.SetActive(false);
         donatePanel.gameObject.SetActive(false);
-        logPanel.gameObject.SetActive(hotUpdatePanel.isTest ? true : false);
+        logPanel.gameObject.SetActive(hotUpdatePanel.isTest);
         storePanel.gameObject.SetActive(false);
         tutorialPanel.gameObject.SetActive(false);
         itemCrafterPanel.gameObject.SetActive(false);
